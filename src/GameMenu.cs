@@ -94,8 +94,8 @@ public class GameMenu : MonoBehaviour
 	public void openShop()
 	{
 		activeObject(weapons, 0);
-		loadWeaponDetails(0);
 		currentWeapon = 0;
+		loadWeaponDetails(0);
 		selectedWeapon = PlayerPrefs.GetInt("selectedWeapon");
 	}
 
