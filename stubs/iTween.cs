@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum LoopType { none, loop }
+	public enum LoopType { loop }
 
 	public enum EaseType { linear }
 
