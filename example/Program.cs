@@ -156,11 +156,11 @@ public static class Program
 
 	static Sprite Art(string name) => new Sprite { name = name };
 
-	static T Timed<T>(T on, float time) where T : Component
+	static autoDeactiveDestroy Timed(Component on, float time)
 	{
 		autoDeactiveDestroy timer = on.gameObject.AddComponent<autoDeactiveDestroy>();
 		timer.time = time;
-		return on;
+		return timer;
 	}
 
 	static void Menu()
@@ -201,8 +201,9 @@ public static class Program
 		menu.storeButtons = new[] { Add<Button>("Equipped"), Add<Button>("Equip"), Add<Button>("Buy") };
 		menu.priceText = Add<Text>("Price", menu.storeButtons[2].gameObject);
 		Array.ForEach(menu.storeButtons, b => b.gameObject.SetActive(false));
-		menu.popup = Timed(new GameObject("Popup").transform, 3f).gameObject;
-		menu.popup.GetComponent<autoDeactiveDestroy>().isDeactive = true;
+		autoDeactiveDestroy popupTimer = Timed(new GameObject("Popup").transform, 3f);
+		popupTimer.isDeactive = true;
+		menu.popup = popupTimer.gameObject;
 		menu.popupStatus = Add<Text>("PopupStatus", menu.popup);
 		menu.popup.SetActive(false);
 		sliders["changeSoundEffectsVolume"] = menu.SoundsEffectsSlider = Add<Slider>("SoundEffects");
@@ -250,8 +251,8 @@ public static class Program
 		target.DestinationPoint = Point("Destination", 0f, 0f, 40f);
 		target.speed = 8f;
 		target.acceleration = 4f;
-		Timed(Label("Objective", "Stop the target before it escapes"), 4f).GetComponent<autoDeactiveDestroy>().autoDestroy = true;
-		autoDeactiveDestroy fireTimer = Timed(Add<Button>("Fire"), 2f).GetComponent<autoDeactiveDestroy>();
+		Timed(Label("Objective", "Stop the target before it escapes"), 4f).autoDestroy = true;
+		autoDeactiveDestroy fireTimer = Timed(Add<Button>("Fire"), 2f);
 		fireTimer.btn = fireTimer.GetComponent<Button>();
 		fireTimer.btn.interactable = false;
 		fireTimer.isEnable = true;
