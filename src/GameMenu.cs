@@ -180,7 +180,7 @@ public class GameMenu : MonoBehaviour
 	public void buyWeapon()
 	{
 		updateCash();
-		if (weapons[currentWeapon].GetComponent<weaponDetails>().price < cash)
+		if (weapons[currentWeapon].GetComponent<weaponDetails>().price <= cash)
 		{
 			PlayerPrefs.SetInt("cash", cash - (int)weapons[currentWeapon].GetComponent<weaponDetails>().price);
 			updateCash();

@@ -36,6 +36,9 @@ public class ShopTests : Play
 		Assert.Equal(0, WeaponsShown);
 		Do("openShop", "nextForwardWeapon true");
 		Shows("Weapon: AK-47", "[Equip]");
+		PlayerPrefs.SetInt("cash", 10000);
+		Do("nextForwardWeapon true", "buyWeapon");
+		Shows("Cash: 0");
 	}
 
 	[Fact]
