@@ -215,8 +215,7 @@ public class GameMenu : MonoBehaviour
 		MusicSlider.value = (GameValues.MusicVolume = PlayerPrefs.GetFloat("MusicVolume", 1f));
 		GameQualitySlider.value = (GameValues.GameQuality = PlayerPrefs.GetFloat("QualitySettings", 3f));
 		applyQualitySetting();
-		int missionIndexToLaod = PlayerPrefs.GetInt("LevelShow");
-		LoadMissionValues(missionIndexToLaod);
+		LoadMissionValues(PlayerPrefs.GetInt("LevelShow"));
 		updateCash();
 	}
 
@@ -226,30 +225,30 @@ public class GameMenu : MonoBehaviour
 		iTween.MoveTo(previewCamera, parameters);
 	}
 
-	public void LoadMissionValues(int missionIndexToLaod)
+	public void LoadMissionValues(int missionIndexToLoad)
 	{
-		currentMissionInView = missionIndexToLaod;
-		MissionBaseTitle.text = EnvironmentTitles[Missions[missionIndexToLaod].missionBase];
-		MissionNumbersText.text = (missionIndexToLaod + 1).ToString() + "/" + Missions.Length;
-		MissionTitleText.text = Missions[missionIndexToLaod].MissionSummary;
+		currentMissionInView = missionIndexToLoad;
+		MissionBaseTitle.text = EnvironmentTitles[Missions[missionIndexToLoad].missionBase];
+		MissionNumbersText.text = (missionIndexToLoad + 1).ToString() + "/" + Missions.Length;
+		MissionTitleText.text = Missions[missionIndexToLoad].MissionSummary;
 		string text = string.Empty;
-		for (int i = 0; i < Missions[missionIndexToLaod].details.Length; i++)
+		for (int i = 0; i < Missions[missionIndexToLoad].details.Length; i++)
 		{
-			text = text + Missions[missionIndexToLaod].details[i] + "\n";
+			text = text + Missions[missionIndexToLoad].details[i] + "\n";
 		}
 		MissionDetailsText.text = text;
-		MissionRewardText.text = Missions[missionIndexToLaod].CashReward.ToString();
-		MissionXPRewardText.text = Missions[missionIndexToLaod].XP_Reward.ToString();
-		MissionImage.sprite = MissionImageSprite[missionIndexToLaod];
-		if (Missions[missionIndexToLaod].MissionIndex != 0)
+		MissionRewardText.text = Missions[missionIndexToLoad].CashReward.ToString();
+		MissionXPRewardText.text = Missions[missionIndexToLoad].XP_Reward.ToString();
+		MissionImage.sprite = MissionImageSprite[missionIndexToLoad];
+		if (Missions[missionIndexToLoad].MissionIndex != 0)
 		{
-			Missions[missionIndexToLaod].isLocked = PlayerPrefs.GetInt("LockStatus" + missionIndexToLaod, 1);
+			Missions[missionIndexToLoad].isLocked = PlayerPrefs.GetInt("LockStatus" + missionIndexToLoad, 1);
 		}
 		else
 		{
-			Missions[missionIndexToLaod].isLocked = 0;
+			Missions[missionIndexToLoad].isLocked = 0;
 		}
-		if (Missions[missionIndexToLaod].isLocked == 1)
+		if (Missions[missionIndexToLoad].isLocked == 1)
 		{
 			MissionLockScreen.SetActive(value: true);
 			StartButton.interactable = false;
