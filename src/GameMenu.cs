@@ -182,7 +182,7 @@ public class GameMenu : MonoBehaviour
 		updateCash();
 		if (weapons[currentWeapon].GetComponent<weaponDetails>().price <= cash)
 		{
-			PlayerPrefs.SetInt("cash", cash - (int)weapons[currentWeapon].GetComponent<weaponDetails>().price);
+			PlayerPrefs.SetInt("cash", cash - weapons[currentWeapon].GetComponent<weaponDetails>().price);
 			updateCash();
 			PlayerPrefs.SetInt("weaponLock" + currentWeapon, 1);
 			loadWeaponDetails(currentWeapon);
