@@ -111,7 +111,7 @@ public class GameMenu : MonoBehaviour
 	public void loadWeaponDetails(int weapon)
 	{
 		selectedWeapon = PlayerPrefs.GetInt("selectedWeapon");
-		weaponDetails component = weapons[weapon].GetComponent<weaponDetails>();
+		weaponDetails details = weapons[weapon].GetComponent<weaponDetails>();
 		if (selectedWeapon == weapon)
 		{
 			storeButtons[0].gameObject.SetActive(value: true);
@@ -137,10 +137,10 @@ public class GameMenu : MonoBehaviour
 			storeButtons[1].gameObject.SetActive(value: true);
 			storeButtons[2].gameObject.SetActive(value: false);
 		}
-		weaponsSliders[0].value = component.Damage;
-		weaponsSliders[1].value = component.Range;
-		weaponsSliders[2].value = component.ClipSize;
-		weaponsSliders[3].value = component.ReloadTime;
+		weaponsSliders[0].value = details.Damage;
+		weaponsSliders[1].value = details.Range;
+		weaponsSliders[2].value = details.ClipSize;
+		weaponsSliders[3].value = details.ReloadTime;
 	}
 
 	public void nextForwardWeapon(bool isNext)
