@@ -33,10 +33,10 @@ public class LoadingData : MonoBehaviour
 		{
 			SceneManager.LoadSceneAsync(3, LoadSceneMode.Single);
 		}
-		int num = Random.Range(0, gunsImages.Length);
-		headingText.text = names[num];
-		detailsText.text = details[num];
-		speiteImage.sprite = gunsImages[num];
+		int gunIndex = Random.Range(0, gunsImages.Length);
+		headingText.text = names[gunIndex];
+		detailsText.text = details[gunIndex];
+		speiteImage.sprite = gunsImages[gunIndex];
 	}
 
 	private void Update()
