@@ -24,7 +24,7 @@ public class VehicleControl : MonoBehaviour {
 
     GameManager _gameManager;
 
-    bool ok;
+    bool escaped;
     void OnEnable()
     {
         // Needs an object tagged GameManager that has a GameManager component.
@@ -49,10 +49,10 @@ public class VehicleControl : MonoBehaviour {
             }
         }
 
-        // Fires only once the target is moving and within 10 units of the destination; ok latches
+        // Fires only once the target is moving and within 10 units of the destination; escaped latches
         // so the failure runs once per instance.
-        if(DestinationPoint && !ok && Vector3.Distance(transform.position,DestinationPoint.position)<10 && isMoving){
-            ok = true;
+        if(DestinationPoint && !escaped && Vector3.Distance(transform.position,DestinationPoint.position)<10 && isMoving){
+            escaped = true;
             OnCompleteRun();
         }
 
